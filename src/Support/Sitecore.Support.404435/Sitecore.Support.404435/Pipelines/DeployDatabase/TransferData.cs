@@ -11,8 +11,8 @@ namespace Sitecore.Support.Azure.Pipelines.DeployDatabase
   {
     protected override bool TransferDataWorker(Table table, Database targetDatabase)
     {
-      Assert.ArgumentNotNull((object)table, "table");
-      Assert.ArgumentNotNull((object)targetDatabase, "targetDatabase");
+      Assert.ArgumentNotNull(table, "table");
+      Assert.ArgumentNotNull(targetDatabase, "targetDatabase");
       using (SqlConnection sqlConnection = new SqlConnection(table.Parent.Parent.ConnectionContext.ConnectionString))
       {
         SqlCommand sqlCommand = new SqlCommand("select * from [{0}]".FormatWith(new object[] {
@@ -28,7 +28,7 @@ namespace Sitecore.Support.Azure.Pipelines.DeployDatabase
           using (SqlConnection connection = new SqlConnection(connectionStringBuilder.ConnectionString))
           {
             connection.Open();
-            using (SqlBulkCopy bulkCopy = new SqlBulkCopy(connection, SqlBulkCopyOptions.UseInternalTransaction, (SqlTransaction)null)
+            using (SqlBulkCopy bulkCopy = new SqlBulkCopy(connection, SqlBulkCopyOptions.UseInternalTransaction, null)
             {
                 DestinationTableName = table.Name,
                 BulkCopyTimeout = 0,
