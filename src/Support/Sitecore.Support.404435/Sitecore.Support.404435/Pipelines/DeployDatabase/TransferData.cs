@@ -32,7 +32,7 @@ namespace Sitecore.Support.Azure.Pipelines.DeployDatabase
             {
                 DestinationTableName = table.Name,
                 BulkCopyTimeout = 0,
-                BatchSize = Support.Azure.Pipelines.DeployDatabase.TransferData.BulkCopyBatchSize
+                BatchSize = BulkCopyBatchSize
             })
             {
               bulkCopy.WriteToServer(dataReader);
